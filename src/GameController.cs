@@ -65,9 +65,9 @@ public class GameController : MonoBehaviour {
     {
         if (Game_Controller.Instance.ref_Store_Inventory != null)
         {
-            // Adds 5 per medkit owned on top of the current static value; being static, the bonus
-            // builds up again each time this scene loads.
-            heathMultiplier = heathMultiplier + (Game_Controller.Instance.ref_Store_Inventory.Get_Madikit() * 5);
+            // 20 plus 5 per medkit owned, set anew on each load so that the static value does not
+            // build up.
+            heathMultiplier = 20 + (Game_Controller.Instance.ref_Store_Inventory.Get_Madikit() * 5);
         }
     }
 
@@ -91,6 +91,7 @@ public class GameController : MonoBehaviour {
 		is_GameEventComplete = false;
         Game_Controller.Instance.ref_gameController = this;
         PlayerPrefs.SetInt("missionComplete",0);
+        PlayerPrefs.SetInt("Score",0);
         enemyDeathCounter = 0;
         waveIndexCounter = 0;
         enemiesGenerated = 0;
@@ -305,6 +306,7 @@ public class GameController : MonoBehaviour {
 		{
 			Instantiate(scorePrefab);
 			score += 20;
+			PlayerPrefs.SetInt("Score",score);
 			ref_textPts.text = LanguageManager.Instance.GetTextValue("key_zombiePt")+ ":" +score.ToString();
 			addScore = false;
 		}

@@ -7,13 +7,11 @@ public class GooglePlayGameServicesController : MonoBehaviour {
     {
         // Must run before any Social call so that those calls go through Play Games.
         PlayGamesPlatform.Activate();
+        // The achievements are reported from sign-in's answer, once it succeeds.
         Social.localUser.Authenticate((bool success) =>
         {
-
+            if (success) unlockAchievements();
         });
-        // Called straight after starting sign-in, without waiting for its result, so these reports
-        // may be sent before the user is signed in.
-        unlockAchievements();
     }
 
     void Update(){
