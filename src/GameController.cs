@@ -180,10 +180,9 @@ public class GameController : MonoBehaviour {
 	{
         if (is_GameEventComplete) return;
 		ref_damgeEffects.SetActive(true);
-		float value = 0;
 		// Damage per hit is (level + 1) percent of the bar, capped at 7 percent: level 3 takes
 		// 0.04, level 6 and above take 0.07.
-		value =(1 + Game_Controller.Instance.selected_Level);
+		float value = 1 + Game_Controller.Instance.selected_Level;
 		if (value >= 7)
 		{
 			value = 7;
@@ -239,7 +238,7 @@ public class GameController : MonoBehaviour {
                 // in earlier completed waves.
                 if (genCounter + 1 <= enemiesShouldDie - enemiesGenerated)
                 {
-                    GameObject ref_obj = Instantiate(enemiesList[UnityEngine.Random.Range(0, enemiesList.Length)], ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.position, ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.rotation) as GameObject;
+                    Instantiate(enemiesList[UnityEngine.Random.Range(0, enemiesList.Length)], ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.position, ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.rotation);
 
                 }
                 // Adds this wave's count to the running total only on the wave's last step, and
@@ -314,15 +313,10 @@ public class GameController : MonoBehaviour {
 
     private void generateWeapons(int instantiateAtThisLocation)
     {
-        Vector3 pos;
         // The selected level number indexes the position array directly, so it needs at least
         // level + 1 entries.
-        pos = playerPosition[instantiateAtThisLocation].transform.position;
-        float x = pos.x;
-        float y = pos.y;
-        float z = pos.z;
-        pos = new Vector3(x, y, z);
-        ref_playerController.transform.position = new Vector3(x, y + 1, z);
+        Vector3 pos = playerPosition[instantiateAtThisLocation].transform.position;
+        ref_playerController.transform.position = new Vector3(pos.x, pos.y + 1, pos.z);
     }
 
    
