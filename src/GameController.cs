@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour {
             obj.SetActive(true);
         }
         enableJoysStick();
-        generateWeapons(Game_Controller.Instance.selected_Level);
+        placePlayerForLevel(Game_Controller.Instance.selected_Level);
         StartCoroutine(spawnEnemiesMeta(ref_totalEnemiesMetas.Length));
 
     }
@@ -311,11 +311,11 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-    private void generateWeapons(int instantiateAtThisLocation)
+    private void placePlayerForLevel(int level)
     {
         // The selected level number indexes the position array directly, so it needs at least
         // level + 1 entries.
-        Vector3 pos = playerPosition[instantiateAtThisLocation].transform.position;
+        Vector3 pos = playerPosition[level].transform.position;
         ref_playerController.transform.position = new Vector3(pos.x, pos.y + 1, pos.z);
     }
 
