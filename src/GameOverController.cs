@@ -108,7 +108,7 @@ public class GameOverController : MonoBehaviour {
             PlayerPrefs.SetInt("unloackedLevelsStage07", PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") == PlayerPrefs.GetInt("unloackedLevelsStage07") ? (PlayerPrefs.GetInt("unloackedLevelsStage07") + 1) : PlayerPrefs.GetInt("unloackedLevelsStage07"));
         }
         // Next is offered only after a win on a level below 5.
-        nextButton.SetActive(PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") < 5 ? true : false);
+        nextButton.SetActive(PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") < 5);
         // The current level moves forward only after a win, and this runs after the unlock checks,
         // which need the old value.
         PlayerPrefs.SetInt("currentLevel",(PlayerPrefs.GetInt("missionComplete") == 1 ? (PlayerPrefs.GetInt("currentLevel") + 1) : PlayerPrefs.GetInt("currentLevel")));
